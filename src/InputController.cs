@@ -338,10 +338,12 @@ public class InputController : MonoBehaviour {
 			#region SHARES
 			if( share_score )
 		{
-
-			Level.SetFbScoreShared(1);
-			Level.SetCoins( Level.GetCoins() + 2000 );
-			FacebookSNS.Instance().PostStoryWithFeedDialog( null, "Real Driving 3D", "GAME", "Download for free!", "https://play.google.com/store/apps/details?id=com.example.realdriving3d", "http://www.game-studio.example/icon_512.png", string.Empty);
+			if( isDown )
+			{
+				Level.SetFbScoreShared(1);
+				Level.SetCoins( Level.GetCoins() + 2000 );
+				FacebookSNS.Instance().PostStoryWithFeedDialog( null, "Real Driving 3D", "GAME", "Download for free!", "https://play.google.com/store/apps/details?id=com.example.realdriving3d", "http://www.game-studio.example/icon_512.png", string.Empty);
+			}
 		}
 
 		else if( share_g )
@@ -352,10 +354,13 @@ public class InputController : MonoBehaviour {
 		// Challenge A Friend
 		else if( challenge_a_friend )
 		{
-			if( Level.GetFbLogin() == 1 )
-				FacebookSNS.Instance().ShowFriendPicker( true );
-			else
-				FacebookSNS.Instance().Login();
+			if( isDown )
+			{
+				if( Level.GetFbLogin() == 1 )
+					FacebookSNS.Instance().ShowFriendPicker( true );
+				else
+					FacebookSNS.Instance().Login();
+			}
 		}
 		#endregion 
 		// WINFAIL BUTTONS
