@@ -76,6 +76,7 @@ public class JobTests {
 	public void WithEspOffTheCarTurnsPastItsGrip() {
 		s.Tap( "accelerate" );
 		s.Press( "steer_right", true );
+		s.Frames( 1 );
 		float Turn() { float y = car.transform.localEulerAngles.y; s.Frames( 1 ); return car.transform.localEulerAngles.y - y; }
 		float held = Turn();
 		s.Press( "esp", true );
