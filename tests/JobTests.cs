@@ -46,6 +46,7 @@ public class JobTests {
 		s.Frames( 10 );
 		Assert.True( car.steer == -1f && car.transform.localEulerAngles.y < 0f );
 		s.Press( "steer_left", false, 1 );
+		s.Frames( 1 );
 		Assert.Equal( 0f, car.steer );
 		s.Press( "steer_right", true );
 		s.Frames( 1 );
