@@ -10,8 +10,15 @@ public class JobTests {
 
 	static int Lit( VehicleLight[] lights ) => lights.Count( l => l.renderer.material == l.matOn );
 
-	// 50 frames of the blinkers: 1 left lit, 2 right lit, 3 both
-	int[] Blinks() => Enumerable.Range( 0, 50 ).Select( i => { s.Frames( 1 ); return Lit( vehicle.blink_left ) + 2 * Lit( vehicle.blink_right ); } ).ToArray();
+	// taps the button, then again: its side (1 left, 2 right, 3 both) blinks half a second on, half off, then stays dark
+	void Blinks( string button, int side ) {
+		int[] Second() => Enumerable.Range( 0, 50 ).Select( i => { s.Frames( 1 ); return Lit( vehicle.blink_left ) + 2 * Lit( vehicle.blink_right ); } ).ToArray();
+		s.Tap( button );
+		var blinks = Second();
+		Assert.True( blinks.Count( b => b == side ) == 25 && blinks.Count( b => b == 0 ) == 25 );
+		s.Tap( button );
+		Assert.Equal( 0, Second().Sum() );
+	}
 
 	[Fact]
 	public void GasSpeedsUpWhileHeldAndTheDriveIsOn() {
@@ -95,22 +102,10 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void TurnSignalBlinksItsSideUntilPressedAgain() {
-		s.Tap( "blink_left" );
-		var blinks = Blinks();
-		Assert.True( blinks.Count( b => b == 1 ) == 25 && blinks.Count( b => b == 0 ) == 25 );
-		s.Tap( "blink_left" );
-		Assert.Equal( 0, Blinks().Sum() );
-	}
+	public void TurnSignalBlinksItsSideUntilPressedAgain() { Blinks( "blink_left", 1 ); }
 
 	[Fact]
-	public void HazardsBlinkBothSides() {
-		s.Tap( "hazards" );
-		var blinks = Blinks();
-		Assert.True( blinks.Count( b => b == 3 ) == 25 && blinks.Count( b => b == 0 ) == 25 );
-		s.Tap( "hazards" );
-		Assert.Equal( 0, Blinks().Sum() );
-	}
+	public void HazardsBlinkBothSidesUntilPressedAgain() { Blinks( "hazards", 3 ); }
 
 	[Fact]
 	public void HornSoundsWhileHeld() {
