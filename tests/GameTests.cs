@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class JobTests {
+public class GameTests {
 	Scene s = new();
 	MainGameplay main => s.main;
 	VehicleController car => s.main.vController;
